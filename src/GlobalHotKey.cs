@@ -68,6 +68,8 @@ public class GlobalHotKey
     public void RemoveHotKey()
     {
         if (form != null) form.Dispose();
+        // 解除済みのフォームを次の SetHotKey で再び Dispose しない
+        form = null;
         this.HotKey = Keys.None;
     }
 
