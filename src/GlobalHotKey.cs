@@ -62,7 +62,8 @@ public class GlobalHotKey
         form = new HotKeyForm(HotKeyID, mod, hotKey, raiseHotKeyPush);
 
         // HotKey stores the key with the modifier bits stripped, not the combined value passed in.
-        this.HotKey = hotKey;
+        // 登録できなかったときは None にし、設定済みに見せない
+        this.HotKey = form.Registered ? hotKey : Keys.None;
     }
 
     public void RemoveHotKey()
@@ -83,6 +84,8 @@ public class GlobalHotKey
     {
         int id;
 
+        public bool Registered { get; private set; }
+
         ThreadStart proc;
 
         public HotKeyForm(int HotKeyID, MOD_KEY modKey, Keys key, ThreadStart proc)
@@ -94,6 +97,7 @@ public class GlobalHotKey
             if (RegisterHotKey(this.Handle, HotKeyID, modKey, key) != 0)
             {
                 id = HotKeyID;
+                Registered = true;
             }
         }
 
