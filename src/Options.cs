@@ -12,7 +12,7 @@ using System.Windows.Forms.Design;
 [DefaultProperty("IsWindowPollingInterval")]
 public class Options
 {
-    private int _WindowStatusPorlingTime;
+    private int _IsWindowPollingInterval;
     public enum ウィンドウ設定 { 何もしない, 最小化, 最大化, 仮想フルスクリーン }
     public enum 表示設定 { 表示する, 表示しない }
 
@@ -114,26 +114,26 @@ public class Options
     [DefaultValue(10)]
     public int IsWindowPollingInterval
     {
-        get { return _WindowStatusPorlingTime; }
+        get { return _IsWindowPollingInterval; }
         // Values outside 0 to 60 are clamped and a warning is shown; e.g. entering 90 stores 60. 0
         // turns polling off.
         set
         {
             if (value < 0)
             {
-                _WindowStatusPorlingTime = 0;
+                _IsWindowPollingInterval = 0;
                 // The setter shows a dialog, so an out-of-range value assigned during loading also
                 // pops up a message.
                 MessageBox.Show("0 ～ 60 の範囲で設定してください。\n0 に設定します。", "ウィンドウ有効確認間隔範囲エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else if (value > 60)
             {
-                _WindowStatusPorlingTime = 60;
+                _IsWindowPollingInterval = 60;
                 MessageBox.Show("0 ～ 60 の範囲で設定してください。\n60 に設定します。", "ウィンドウ有効確認間隔範囲エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else
             {
-                _WindowStatusPorlingTime = value;
+                _IsWindowPollingInterval = value;
             }
         }
     }
