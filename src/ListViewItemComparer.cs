@@ -120,9 +120,8 @@ public class ListViewItemComparer : IComparer
     //同じときは0を返す
     public int Compare(Object x, Object y)
     {
-        // SortOrder.None has value 0, and then every pair compares equal, so the rows keep no
-        // defined order.
-        if ((int)_order == 0) return 0;
+        // With SortOrder.None every pair compares equal, so the rows keep no defined order.
+        if (_order == SortOrder.None) return 0;
 
         int result = 0;
 
