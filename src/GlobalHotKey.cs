@@ -28,7 +28,7 @@ public class GlobalHotKey
     {
         // Disposing the hidden window on domain unload unregisters its hot key, so the system does
         // not keep the key reserved after the app ends.
-        AppDomain.CurrentDomain.DomainUnload += (e, f) =>
+        AppDomain.CurrentDomain.DomainUnload += (sender, e) =>
         {
             if (form != null) form.Dispose();
         };
