@@ -224,7 +224,7 @@ public class Options
         // A null value throws on Length, so this property must be given a string, empty or not.
         set
         {
-            if ((value.Length) > 256)
+            if (value.Length > 256)
             {
                 // Longer text is cut to its first 256 characters; e.g. a 300-character pattern
                 // keeps the first 256.
@@ -251,7 +251,7 @@ public class Options
         set
         {
             // The same 256-character limit as the process name; null is not accepted here either.
-            if ((value.Length) > 256)
+            if (value.Length > 256)
             {
                 _StartupAutoSelectTitle = value.Substring(0, 256);
                 MessageBox.Show("256文字以内で設定してください。\n超過した文字は切り捨てられます。", "ウィンドウの一括登録の既定のタイトルエラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);
